@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class BonusItemInfo
+{
+	public GameObject @object;
+	[HideInInspector]
+	public float valueOpacity;
+}
+
+[Serializable]
+public class BonusInfo
+{
+	public GameObject bonusText;
+	public GameObject bonusBackground;
+	public GameObject bonusInfoParent;
+	public TextMesh bonusAmountText;
+	public Camera bonusCamera;
+	public BonusItemInfo[] bonusItemInfo;
+	public float[] winningAmounts;
+	public SpriteRenderer[] fadeObjects;
+}

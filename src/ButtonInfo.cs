@@ -1,0 +1,13 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class ButtonInfo
+{
+	public GameObject sprite;
+	public FunctionType functionType;
+
+	[Serializable]
+	public enum FunctionType
+	{ Spin, DecreaseLines, IncreaseLines, DecreaseBet, IncreaseBet, PayTable, MaxBet, Settings, Lobby }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class LineNumbersInfo 
+{
+	public slot firstReel;
+	public slot secondReel;
+	public slot thirdReel;
+	public slot forthReel;
+	public slot fifthReel;
+	
+	[Serializable]
+	public enum slot
+	{ 
+		Top, Middle, Bottom 
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class PayoutInfo
+{
+	public int amount; 
+	public int ID;
+}
