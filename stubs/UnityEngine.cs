@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -65,11 +64,9 @@ namespace UnityEngine
 		{
 			if (original is GameObject gameObject)
 			{
-				gameObject.transform.position = position;
-				gameObject.transform.rotation = rotation;
 				GameObject.scene.Add(gameObject);
 				foreach (Component component in gameObject.components.ToArray())
-					component.GetType().GetMethod("Awake", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(component, null);
+					component.GetType().GetMethod("Awake")?.Invoke(component, null);
 			}
 			return original;
 		}

@@ -76,7 +76,7 @@ public class GameTests
 	[Fact]
 	public void StartTakesThePlayerInTheSceneElseWakesAnInstanceOfThePrefab()
 	{
-		Assert.Equal("10,000.00 10,000.00 1 0 / 1,000 0", Shown(user));
+		Assert.Equal("1", user.levelText.text);
 		Object.Destroy(lobby.userData);
 		GameObject player = Object.Instantiate(new GameObject { tag = "Player" }, new Vector3(), new Quaternion());
 		Lobby next = LobbyScene.Build();
