@@ -59,7 +59,7 @@ public class UserData : MonoBehaviour
 		float lastDividend = experience - lastLevelExperience;
 		float expDividend = experienceToLevel - lastLevelExperience;
 		float dividend = (lastDividend / expDividend) * 63;
-		expBar.transform.localScale = expBar.transform.localScale = new Vector3(dividend, expBar.transform.localScale.y, expBar.transform.localScale.z);
+		expBar.transform.localScale = new Vector3(dividend, expBar.transform.localScale.y, expBar.transform.localScale.z);
 		
 		UpdateUserInfo();
 	}
@@ -131,7 +131,7 @@ public class UserData : MonoBehaviour
 		float expDividend = experienceToLevel - lastLevelExperience;
 		Debug.Log("Last dividend is " + lastDividend + " ExpDividend is " + expDividend + " lastDividend/expDividend is " + (lastDividend / expDividend));
 		float dividend = (lastDividend / expDividend) * 63;
-		expBar.transform.localScale = expBar.transform.localScale = new Vector3(dividend, expBar.transform.localScale.y, expBar.transform.localScale.z);
+		expBar.transform.localScale = new Vector3(dividend, expBar.transform.localScale.y, expBar.transform.localScale.z);
 		Debug.Log("expBar.transform.localScale.x is " + expBar.transform.localScale.x);
 	}
 	
